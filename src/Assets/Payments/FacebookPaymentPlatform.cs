@@ -1,0 +1,19 @@
+namespace Assets.Payments {
+	/// <summary>
+	/// Payment platform that only marks itself initialised; purchases do nothing.
+	/// </summary>
+	public class FacebookPaymentPlatform : PaymentPlatform {
+		public FacebookPaymentPlatform() {
+		}
+
+		public override void InitPackages(string[] packageIds) {
+			DidInit = true;
+		}
+
+		public override void DoGameStartActions() {
+		}
+
+		public override void Purchase(PurchaseAttempt attempt) {
+		}
+	}
+}
