@@ -78,6 +78,13 @@ namespace UnityEngine
 		public static Color blue { get { return new Color(0, 0, 1); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
 		public static Color white { get { return new Color(1, 1, 1); } }
+
+		/// <summary>From a to b by t, clamped to 0..1.</summary>
+		public static Color Lerp(Color a, Color b, float t)
+		{
+			t = Math.Max(0, Math.Min(1, t));
+			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+		}
 	}
 
 	public static class Mathf

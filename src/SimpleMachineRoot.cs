@@ -1,0 +1,62 @@
+using System.Collections;
+using System.Collections.Generic;
+using Engine;
+using UnityEngine;
+
+/// <summary>
+/// A machine's root: its logic, its main view and secondary machines, and the spin. A spin skips what the main
+/// view still shows, makes the spin (which pays its bet and adds its wins), shows it on the main view, and then,
+/// while the user holds a "Bonus", takes one and opens the Event's bonus game.
+/// </summary>
+public class SimpleMachineRoot : MonoBehaviour
+{
+	public string MachineName;
+	public SimpleMachineView MainMachineView;
+	public List<SecondaryMachine> SecondaryMachines = new List<SecondaryMachine>();
+	public SoundReferences AudioReferences;
+	public MachineEvent Event = new MachineEvent();
+	public string ButtonStateOverride;
+	public SlotLogic Logic;
+	public SpinRecord LastSpinResult = new SpinRecord();
+
+	public SlotConfig GetSlotConfig()
+	{
+		return Logic.CurrentMachine.Config;
+	}
+
+	// Ignored while the reels spin or the view shows something that can't be skipped
+	public void Spin()
+	{
+		if (MainMachineView.Skip() && !MainMachineView.Reels.Exists(r => r.IsSpinning))
+		{
+			StartCoroutine(SpinAndShow());
+		}
+	}
+
+	private IEnumerator SpinAndShow()
+	{
+		User user = UserManager.Instance.User;
+		LastSpinResult.PreviousMachine = Logic.CurrentMachine;
+		LastSpinResult.Spin = Logic.Spin(user);
+		yield return MainMachineView.ShowSpin(LastSpinResult.Spin);
+		if (user.GetResource("Bonus").Count > 0)
+		{
+			user.UpdateResource(new Resource { Name = "Bonus", Count = -1 });
+			MachineEventManager.Instance.ShowBonus(Event);
+		}
+	}
+
+	[System.Serializable]
+	public class SecondaryMachine
+	{
+		public SimpleMachineFeature View;
+	}
+
+	public class SpinRecord
+	{
+		public Spin Spin;
+
+		// The machine that made the spin
+		public ISlotMachine PreviousMachine;
+	}
+}
