@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Engine;
 using Newtonsoft.Json;
@@ -10,6 +11,16 @@ public class User
 	public Dictionary<string, double> Resources = new Dictionary<string, double>();
 	public double BetAmount = 100;
 	public UserStats Stats = new UserStats();
+	/// <summary>Named times, such as the ad throttles' last ads (UTC).</summary>
+	public Dictionary<string, DateTime> Dates = new Dictionary<string, DateTime>();
+	public double MoneyInThePiggyBank;
+	public int LastSeenVIPTier;
+	public int CompletedMissions;
+	public List<int> CompletedStages = new List<int>();
+	public List<Incentive> Incentives = new List<Incentive>();
+
+	[JsonIgnore]
+	public BundleConfig LastBundleConfig = PlatformConstants.GetConfig<BundleConfig>();
 
 	[JsonIgnore]
 	public BuffManager BuffManager = new BuffManager();
@@ -39,9 +50,30 @@ public class User
 	{
 		SetResource(resource.Name, GetResource(resource.Name).Count + resource.Count);
 	}
+
+	/// <summary>
+	/// Adds the money in the piggy bank (the one named) to the credits and empties it.
+	/// </summary>
+	public void CollectMoneyInThePiggyBank(string name)
+	{
+		UpdateResource(new Resource { Name = "Credits", Count = MoneyInThePiggyBank });
+		MoneyInThePiggyBank = 0;
+	}
 }
 
 public class UserStats
 {
 	public int SpinCount;
+	public DateTime? LastPlayed = DateTime.UtcNow;
+	public DateTime? LastPlayedDay = DateTime.UtcNow.Date;
+	public DateTime? LastPossibleSessionEnd;
+	/// <summary>Sums keyed "source:currency", e.g. "purchase:VIPPoints".</summary>
+	public Dictionary<string, double> GenericInflow = new Dictionary<string, double>();
+
+	public void TrackGenericInflow(string source, string currencyName, double amount)
+	{
+		double sum;
+		GenericInflow.TryGetValue(source + ":" + currencyName, out sum);
+		GenericInflow[source + ":" + currencyName] = sum + amount;
+	}
 }
