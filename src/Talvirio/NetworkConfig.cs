@@ -81,9 +81,7 @@ namespace Talvirio {
 			}
 			TalvirioCore.Log("Parsing network experiments");
 			Experiments = new NetworkExperiments(RocketNetwork.Id, networkConfigResponse);
-
-			// Nothing in this class sets ConfigState to Initialized, so after success it stays
-			// Initializing.
+			ConfigState = State.Initialized;
 			TalvirioCore.Cache.UpdateConfigVersion(networkConfigResponse.FileVersion);
 		}
 

@@ -65,13 +65,10 @@ namespace Talvirio.Api {
 			m_dirty = true;
 		}
 
-		/// <summary>
-		/// This setter does not mark the cache dirty, so a new config version reaches disk only
-		/// with the next save caused by another change.
-		/// </summary>
 		public void UpdateConfigVersion(int configVersion) {
 			if (Data.ConfigVersion == configVersion) { return; }
 			m_data.ConfigVersion = configVersion;
+			m_dirty = true;
 		}
 
 		public void UpdateExperiments(Dictionary<string, int> networkExperiments) {

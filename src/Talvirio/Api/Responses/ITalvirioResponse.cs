@@ -1,0 +1,7 @@
+namespace Talvirio.Api.Responses {
+	/// <summary>
+	/// Marks an answer from the server.
+	/// </summary>
+	public interface ITalvirioResponse {
+	}
+}
