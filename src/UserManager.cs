@@ -1,5 +1,6 @@
 using System.IO;
 using Newtonsoft.Json;
+using Talvirio;
 using UnityEngine;
 
 /// <summary>
@@ -36,6 +37,14 @@ public class UserManager
 			User = new User();
 			User.SetResource("Credits", StartingCredits);
 		}
+	}
+
+	/// <summary>
+	/// This player's variant of the named server experiment; 0 when it is unknown.
+	/// </summary>
+	public int GetExperiment(string name)
+	{
+		return NetworkConfig.Experiments.GetVariant(name);
 	}
 
 	public void Save(bool immediate)
