@@ -499,10 +499,6 @@ public class ShowPaylinesOperation : MachineViewOperation
 		MachineMask mask = CreateWinMaskAndFadeNonWinningSymbols(win);
 
 		AnimatedEffect animation = new AnimatedEffect();
-		// ShowWin registers the effect in m_animatingLines itself, and most callers add the
-		// returned effect again. Reset empties both lists, so the second Reset of the same effect
-		// does nothing.
-		m_animatingLines.Add(animation);
 
 		// update the animation with any line info
 		if (win is WinningLine)

@@ -69,6 +69,10 @@ public class SimpleMachineView : SimpleMachineFeature
 		{
 			QueueOperation(new ShowMysteryReveal(this, spin));
 		}
+		if (spin.Result.Winnings.Count > 0)
+		{
+			QueueOperation(new ShowPaylinesOperation(this, Machine.Config.Paylines) { CycleLines = CycleLines, CycleTimeSeconds = CycleTimeSeconds, WaitSeconds = WaitSeconds });
+		}
 	}
 
 	public void QueueOperation(MachineViewOperation operation)

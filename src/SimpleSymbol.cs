@@ -55,7 +55,7 @@ public class SimpleSymbol : MonoBehaviour
 		{
 			m_tintTime += Time.deltaTime;
 			m_tinting = m_tintTime < m_tintSeconds;
-			GetComponent<tk2dSprite>().color = Color.Lerp(m_tintFrom, m_tintTo, m_tinting ? m_tintTime / m_tintSeconds : 1f);
+			GetComponent<tk2dSprite>().color = m_tinting ? Color.Lerp(m_tintFrom, m_tintTo, m_tintTime / m_tintSeconds) : m_tintTo;
 		}
 	}
 }
