@@ -135,7 +135,7 @@ public class AdminController
                     Pages[state] = new AdminHomePage(this);
                     break;
                 case AdminState.PLAYER_DATA:
-                    Pages[state] = new AdminPlayerDataPage(this);
+                    Pages[state] = new AdminMissionPage(this);
                     break;
                 case AdminState.GAMEPLAY:
                     Pages[state] = new AdminGameplayPage(this);

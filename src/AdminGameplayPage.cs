@@ -54,7 +54,7 @@ public class AdminGameplayPage : AdminPage
                         {
                             Controller.State = AdminState.OFF;
                         }
-                        element.Text = "Free Spins (" + (isSetFreeSpin?"On":"Off") + ")";
+                        element.Text = "Free Spins (" + (!isSetFreeSpin?"On":"Off") + ")";
                     }),
             new AdminElement(
                     AdminElementType.BUTTON,
@@ -67,7 +67,7 @@ public class AdminGameplayPage : AdminPage
                         {
                             Controller.State = AdminState.OFF;
                         }
-                        element.Text = "Bonus (" + (isSetBonus?"On":"Off") + ")";
+                        element.Text = "Bonus (" + (!isSetBonus?"On":"Off") + ")";
                     }),
             new AdminElement(
                     AdminElementType.BUTTON,

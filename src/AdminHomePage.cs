@@ -23,7 +23,8 @@ public class AdminHomePage : AdminPage
                                                 new AdminElement(AdminElementType.BUTTON, "Misc", (element) => { Controller.State = AdminState.MISC; })});
         Rows.Add(new List<AdminElement>() {     new AdminElement(AdminElementType.BUTTON, "View Logs", (element) => { Controller.State = AdminState.LOG; }),
                                                 new AdminElement(AdminElementType.BUTTON, "Scratchers", (element) => { Controller.State = AdminState.SCRATCHERS; })});
-        Rows.Add(new List<AdminElement>() {     new AdminElement(AdminElementType.BUTTON, "Video Recording", (element) => { Controller.State = AdminState.VIDEO_RECORDING; })});
+        Rows.Add(new List<AdminElement>() {     new AdminElement(AdminElementType.BUTTON, "Video Recording", (element) => { Controller.State = AdminState.VIDEO_RECORDING; }),
+                                                new AdminElement(AdminElementType.BUTTON, "Pick Symbols", (element) => { Controller.State = AdminState.PICK_SYMBOLS; })});
     }
 
     protected override string GetTitle()

@@ -19,9 +19,8 @@ public class AdminMiscPage : AdminPage
         Rows = new List<List<AdminElement>>();
         Rows.Add(new List<AdminElement>() { new AdminElement(AdminElementType.BUTTON, "Clear Asset Cache", (element) => { Caching.CleanCache(); }),
                                                 new AdminElement(AdminElementType.BUTTON, "CLEAR ALL CACHES AND QUIT", (element) => { Caching.CleanCache(); File.Delete(Application.persistentDataPath + "/Bundles.bytes"); File.Delete(Application.persistentDataPath + "/Game.bytes"); Application.Quit(); })});
-        // This only refreshes the label from the tracker state read in Draw; it does not change
-        // that state.
-        Rows.Add(new List<AdminElement>() { new AdminElement(AdminElementType.BUTTON, "Toggle Download Text HUD" + (BundleTrackerEnabled ? " (On)" : " (Off)"), (element) => { element.Text = "Toggle Download Text HUD" + (BundleTrackerEnabled ? " (On)" : " (Off)"); }),
+        // Toggles the tracker's text, then relabels from the new state.
+        Rows.Add(new List<AdminElement>() { new AdminElement(AdminElementType.BUTTON, "Toggle Download Text HUD" + (BundleTrackerEnabled ? " (On)" : " (Off)"), (element) => { var hud = GameObject.Find("BundleTracker").GetComponent<BundleTracker>().GetComponent<GUIText>(); hud.enabled = BundleTrackerEnabled = !hud.enabled; element.Text = "Toggle Download Text HUD" + (BundleTrackerEnabled ? " (On)" : " (Off)"); }),
                                             new AdminElement(AdminElementType.BUTTON, "Toggle Bad Receipt" + (PlatformConstants.PurchaseManager.PaymentPlatform.forceBadReceiptDebugFlag ? " (On)" : " (Off)"), (element) => { PlatformConstants.PurchaseManager.ToggleBadReceipt(); element.Text = "Toggle Bad Receipt" + (PlatformConstants.PurchaseManager.PaymentPlatform.forceBadReceiptDebugFlag ? " (On)" : " (Off)"); }),
                                             new AdminElement(AdminElementType.BUTTON, "Throw Exception", (element) => { throw new Exception("Test Exception"); })});
     }

@@ -14,7 +14,7 @@ public class AdminElement
     public Color? BGColorOverride;
     public int HeightMultiplier;
 
-    public AdminElement(AdminElementType elementType, string text, Action<AdminElement> handler = null, Color? bgColorOverride = null, int heightMultiplier = 1)
+    public AdminElement(AdminElementType elementType, string text = "", Action<AdminElement> handler = null, Color? bgColorOverride = null, int heightMultiplier = 1)
     {
         ElementType = elementType;
         Text = text;

@@ -9,6 +9,7 @@ using UnityEngine;
 /// free spin count, paylines and payline renderer, and the "SpinButton" child whose tap spins. Each secondary
 /// GenericMachine gets the same view. Each GenericFeatureSetupScript on this object is run for the root and
 /// for each machine. The host registers the placeholder prefab "SymbolWinAnimation" (a GenericSymbolVFX).
+/// The machine registers its config with the admin overlay and, in a scene with a UILogic, its slot UI.
 /// </summary>
 public class GenericMachineRoot : SimpleMachineRoot
 {
@@ -31,6 +32,14 @@ public class GenericMachineRoot : SimpleMachineRoot
         LastSpinResult.PreviousMachine = Logic.CurrentMachine;
         MainMachineView = AddChild(gameObject, "MainMachine").AddComponent<GenericMachine>();
         AddChild(gameObject, "SpinButton").AddComponent<tk2dUIItem>().OnClick += Spin;
+        UILogic ui = FindObjectOfType<UILogic>();
+        if (ui != null)
+        {
+            ui.CurrentSlotMachineUI = AddChild(gameObject, "SlotUI").AddComponent<SlotMachineUI>();
+            ui.CurrentSlotMachineUI.SlotConfig = config;
+            ShowCredits();
+        }
+        AdminController.Instance.MachineConfig = config;
 
         GenericFeatureSetupScript[] setupScripts = GetComponents<GenericFeatureSetupScript>();
         foreach (GenericFeatureSetupScript script in setupScripts)

@@ -36,6 +36,7 @@ public class MachineEventManager
         {
             root.MainMachineView.Skip();
             root.MainMachineView.UpdatePaylineText(text);
+            root.ShowCredits();
         }
     }
 }

@@ -39,10 +39,22 @@ public class SimpleMachineRoot : MonoBehaviour
 		LastSpinResult.PreviousMachine = Logic.CurrentMachine;
 		LastSpinResult.Spin = Logic.Spin(user);
 		yield return MainMachineView.ShowSpin(LastSpinResult.Spin);
+		ShowCredits();
+		UserManager.Instance.Save(true);
 		if (user.GetResource("Bonus").Count > 0)
 		{
 			user.UpdateResource(new Resource { Name = "Bonus", Count = -1 });
 			MachineEventManager.Instance.ShowBonus(Event);
+		}
+	}
+
+	// Shows the user's credits on the slot UI, when there is one
+	public void ShowCredits()
+	{
+		UILogic ui = FindObjectOfType<UILogic>();
+		if (ui != null && ui.CurrentSlotMachineUI != null)
+		{
+			ui.CurrentSlotMachineUI.UpdateCredits(UserManager.Instance.User.Credits, false, false);
 		}
 	}
 

@@ -5,7 +5,8 @@ public class Stage
 {
 	public enum StageType
 	{
-		MachineUnlock
+		MachineUnlock,
+		FeatureUnlock
 	}
 
 	public enum StageState

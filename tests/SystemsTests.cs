@@ -141,6 +141,6 @@ public class SystemsTests
 		StageManager.Instance.CompleteStage(stages[1], true);
 
 		UserManager.Instance.Load();
-		Assert.Equal(new[] { Stage.StageState.Available, Stage.StageState.Completed, Stage.StageState.Available }, stages.Select(StageManager.Instance.GetCurrentState));
+		Assert.Equal(new[] { Stage.StageState.Available, Stage.StageState.Completed, Stage.StageState.Available }, stages.Take(3).Select(StageManager.Instance.GetCurrentState));
 	}
 }

@@ -155,6 +155,9 @@ namespace UnityEngine
 			destroyQueue.Clear();
 		}
 
+		/// <summary>The components of that type on the scene's active objects.</summary>
+		public static List<T> FindAll<T>() { return Live().SelectMany(go => go.components.OfType<T>()).ToList(); }
+
 		internal static IEnumerable<GameObject> Live() { return objects.Where(go => go.activeInHierarchy); }
 
 		static IEnumerable<MonoBehaviour> Behaviours()

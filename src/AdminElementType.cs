@@ -1,0 +1,7 @@
+public enum AdminElementType
+{
+    BUTTON,
+    TEXT_FIELD,
+    TEXT_AREA,
+    LABEL
+}
