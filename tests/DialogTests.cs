@@ -54,11 +54,43 @@ public class DialogTests : SceneTest
 		Assert.Equal("BRONZE VIP", Object.FindObjectOfType<VIPMemberDialog>().TierText.text);
 		Tap("CloseButton");
 		Assert.True(member.gameObject.activeSelf);
+	}
 
+	[Fact]
+	public void APurchaseClosesOnThePlatformsAnswerAndOnlyAGoodPaidOneGrants()
+	{
+		var platform = PlatformConstants.PurchaseManager.PaymentPlatform;
+		platform.forceBadReceiptDebugFlag = false;
+		var member = Queue<VIPBecomeMemberDialog>("VIPBecomeMemberDialog");
+		member.Init();
+		bool closed = false;
+		member.OnPurchaseClose = () => closed = true;
+		EngineHost.Frame();
 		Tap("BuyButton");
-		Assert.True(member == null);
-		Assert.NotNull(Object.FindObjectOfType<PurchaseExecutor>());
+		var next = Queue<TournamentResultsDialog>("TournamentResultsDialog");
 		EngineHost.Frames(2);
+		Assert.True(closed);
+		Assert.Null(Object.FindObjectOfType<PurchaseExecutor>());
+		Assert.True(next.gameObject.activeSelf);
 		Assert.Equal(UserManager.StartingCredits, User.Credits);
+
+		PurchasePackage package = PlatformConstants.PurchaseManager.GetPackagesForPage("VIPPage", 1)[0];
+		int succeeded = 0;
+		StatsManager.Instance.HeartbeatStats.Remove("Inflow:purchase");
+		foreach (bool badReceipt in new[] { true, false })
+		{
+			platform.forceBadReceiptDebugFlag = badReceipt;
+			var executor = ui.DialogManager.CreateDialog<PurchaseExecutor>("PurchaseExecutor", "DialogPrefabs/");
+			executor.Init(package, "test", string.Empty, true);
+			executor.OnSuccess = () => succeeded++;
+			executor.Answer(true);
+			EngineHost.Frame();
+			Assert.True(executor == null);
+		}
+		platform.forceBadReceiptDebugFlag = false;
+		Assert.Equal(1, succeeded);
+		Assert.Equal(UserManager.StartingCredits + package.GetGrantValue("Credits"), User.Credits);
+		Assert.Equal(package.GetGrantValue("VIPPoints"), User.GetResource("VIPPoints").Count);
+		Assert.Equal(package.GetGrantValue("Credits"), StatsManager.Instance.HeartbeatStats["Inflow:purchase"]);
 	}
 }

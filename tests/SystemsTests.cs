@@ -56,7 +56,7 @@ public class SystemsTests
 	}
 
 	[Fact]
-	public void ThePaymentPlatformStartsTogglesBadReceiptsAndStaysUnpaid()
+	public void ThePaymentPlatformStartsAndTogglesBadReceipts()
 	{
 		var manager = PlatformConstants.PurchaseManager;
 		manager.Init();
@@ -65,9 +65,6 @@ public class SystemsTests
 		bool flag = manager.PaymentPlatform.forceBadReceiptDebugFlag;
 		manager.ToggleBadReceipt();
 		Assert.NotEqual(flag, manager.PaymentPlatform.forceBadReceiptDebugFlag);
-
-		manager.PaymentPlatform.Purchase(new PurchaseAttempt { Package = manager.GetPackagesForPage("VIPPage", 1)[0], Source = "test" });
-		Assert.Equal(UserManager.StartingCredits, user.Credits);
 	}
 
 	[Fact]

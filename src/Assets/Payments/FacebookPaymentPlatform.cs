@@ -1,6 +1,6 @@
 namespace Assets.Payments {
 	/// <summary>
-	/// Payment platform that only marks itself initialised; purchases do nothing.
+	/// Payment platform that only marks itself initialised; each purchase is answered unpaid.
 	/// </summary>
 	public class FacebookPaymentPlatform : PaymentPlatform {
 		public FacebookPaymentPlatform() {
@@ -14,6 +14,7 @@ namespace Assets.Payments {
 		}
 
 		public override void Purchase(PurchaseAttempt attempt) {
+			attempt.Executor.Answer(false);
 		}
 	}
 }

@@ -1,12 +1,14 @@
 namespace Assets.Payments {
 	/// <summary>
-	/// A store that sells the packages: it is told the package ids at start and takes purchases.
+	/// A store that sells the packages: it is told the package ids at start and takes purchases,
+	/// answering each, paid or not, to the attempt's executor.
 	/// </summary>
 	public abstract class PaymentPlatform {
 		public bool DidInit { get; protected set; }
 
 		/// <summary>
-		/// Set from the admin Misc page, for a platform to treat its receipts as bad.
+		/// Set from the admin Misc page, to treat receipts as bad: a paid answer then
+		/// grants nothing.
 		/// </summary>
 		public bool forceBadReceiptDebugFlag;
 

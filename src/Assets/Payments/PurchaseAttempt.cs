@@ -5,5 +5,6 @@ namespace Assets.Payments {
 	public class PurchaseAttempt {
 		public PurchasePackage Package;
 		public string Source;
+		public PurchaseExecutor Executor;
 	}
 }
