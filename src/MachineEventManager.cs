@@ -29,6 +29,7 @@ public class MachineEventManager
             return;
         }
         UserManager.Instance.User.UpdateResource(winnings);
+        UserManager.Instance.Save(true);
         string text = "You won " + Util.CreditFormat(winnings.Count, false, false, Util.DecimalFormat.NoDecimals) + " " + winnings.Name;
         Debug.Log(machineEvent.Name + ": " + text);
         SimpleMachineRoot root = Object.FindObjectOfType<SimpleMachineRoot>();

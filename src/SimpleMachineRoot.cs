@@ -4,9 +4,9 @@ using Engine;
 using UnityEngine;
 
 /// <summary>
-/// A machine's root: its logic, its main view and secondary machines, and the spin. A spin skips what the main
-/// view still shows, makes the spin (which pays its bet and adds its wins), shows it on the main view, and then,
-/// while the user holds a "Bonus", takes one and opens the Event's bonus game.
+/// A machine's root: its logic, its main view and secondary machines, and the spin. A spin the user can pay skips
+/// what the main view still shows, makes the spin (which pays its bet and adds its wins), shows it on the main view,
+/// and then, while the user holds a "Bonus", takes one and opens the Event's bonus game.
 /// </summary>
 public class SimpleMachineRoot : MonoBehaviour
 {
@@ -24,9 +24,14 @@ public class SimpleMachineRoot : MonoBehaviour
 		return Logic.CurrentMachine.Config;
 	}
 
-	// Ignored while the reels spin or the view shows something that can't be skipped
+	// Ignored while the user can't pay the bet, the reels spin or the view shows something that can't be skipped
 	public void Spin()
 	{
+		User user = UserManager.Instance.User;
+		if (Logic.CurrentMachine.GetBetResourceName() == "Credits" && user.Credits < user.BetAmount)
+		{
+			return;
+		}
 		if (MainMachineView.Skip() && !MainMachineView.Reels.Exists(r => r.IsSpinning))
 		{
 			StartCoroutine(SpinAndShow());
@@ -36,16 +41,17 @@ public class SimpleMachineRoot : MonoBehaviour
 	private IEnumerator SpinAndShow()
 	{
 		User user = UserManager.Instance.User;
+		MainMachineView.UpdatePaylineText(string.Empty);
 		LastSpinResult.PreviousMachine = Logic.CurrentMachine;
 		LastSpinResult.Spin = Logic.Spin(user);
 		yield return MainMachineView.ShowSpin(LastSpinResult.Spin);
 		ShowCredits();
-		UserManager.Instance.Save(true);
 		if (user.GetResource("Bonus").Count > 0)
 		{
 			user.UpdateResource(new Resource { Name = "Bonus", Count = -1 });
 			MachineEventManager.Instance.ShowBonus(Event);
 		}
+		UserManager.Instance.Save(true);
 	}
 
 	// Shows the user's credits on the slot UI, when there is one

@@ -26,6 +26,8 @@ public class BonusGameTests
 		user.SetResource("Bonus", 1);
 		SlotScene.Tap("SpinButton");
 		EngineHost.Seconds(2.5f);
+		UserManager.Instance.Load();
+		user = UserManager.Instance.User;
 		Assert.Equal(0, user.GetResource("Bonus").Count);
 		Assert.Equal(new[] { "MysteryBoxes_BONUS_MUSIC" }, SlotsAudioManager.Instance.Playing);
 
@@ -41,5 +43,10 @@ public class BonusGameTests
 		Assert.Contains(prize, new[] { "1,000", "2,500", "5,000" });
 		Assert.Equal(prize, boxes[1].Text.text);
 		Assert.Equal("You won " + prize + " Credits", root.MainMachineView.PaylineText.text);
+		UserManager.Instance.Load();
+		Assert.Equal(user.Credits, UserManager.Instance.User.Credits);
+
+		SlotScene.Tap("SpinButton");
+		Assert.Equal("", root.MainMachineView.PaylineText.text);
 	}
 }

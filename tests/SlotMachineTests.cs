@@ -98,6 +98,18 @@ public class SlotMachineTests
 	}
 
 	[Fact]
+	public void ASpinTheUserCannotPayDoesNotStart()
+	{
+		var root = SlotScene.Start("Classic");
+		UserManager.Instance.User.SetResource("Credits", 50);
+		SlotScene.Tap("SpinButton");
+		EngineHost.Frame();
+		Assert.False(root.MainMachineView.Reels[0].IsSpinning);
+		Assert.Equal(50, UserManager.Instance.User.Credits);
+		Assert.Equal(0, UserManager.Instance.User.Stats.SpinCount);
+	}
+
+	[Fact]
 	public void WithAutomaticPaylinesTheRendererGetsEachPaylineAndOneBoxPerWinningReel()
 	{
 		var root = SlotScene.Start("Classic");
