@@ -27,12 +27,7 @@ public class SimpleMachineRoot : MonoBehaviour
 	// Ignored while the user can't pay the bet, the reels spin or the view shows something that can't be skipped
 	public void Spin()
 	{
-		User user = UserManager.Instance.User;
-		if (Logic.CurrentMachine.GetBetResourceName() == "Credits" && user.Credits < user.BetAmount)
-		{
-			return;
-		}
-		if (MainMachineView.Skip() && !MainMachineView.Reels.Exists(r => r.IsSpinning))
+		if (Logic.CanPayBet(UserManager.Instance.User) && MainMachineView.Skip() && !MainMachineView.Reels.Exists(r => r.IsSpinning))
 		{
 			StartCoroutine(SpinAndShow());
 		}

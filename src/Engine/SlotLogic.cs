@@ -23,6 +23,20 @@ namespace Engine
 		}
 
 		/// <summary>
+		/// Whether the user holds the bet that a spin takes from its resource.
+		/// </summary>
+		public bool CanPayBet(User user)
+		{
+			string betResource = CurrentMachine.GetBetResourceName();
+			return user.GetResource(betResource).Count >= BetCost(betResource, user);
+		}
+
+		private static double BetCost(string betResource, User user)
+		{
+			return betResource == "FreeSpin" ? 1 : user.BetAmount;
+		}
+
+		/// <summary>
 		/// Pays the bet (one FreeSpin, or the bet in Credits), stops each reel at random, reveals mystery
 		/// symbols, adds the wins to the user and counts the spin.
 		/// </summary>
@@ -30,7 +44,7 @@ namespace Engine
 		{
 			SlotConfig config = CurrentMachine.Config;
 			string betResource = CurrentMachine.GetBetResourceName();
-			user.UpdateResource(new Resource { Name = betResource, Count = betResource == "FreeSpin" ? -1 : -user.BetAmount });
+			user.UpdateResource(new Resource { Name = betResource, Count = -BetCost(betResource, user) });
 
 			var spin = new Spin { BetAmount = user.BetAmount };
 			SpinResult result = spin.Result;
