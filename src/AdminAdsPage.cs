@@ -33,7 +33,7 @@ public class AdminAdsPage : AdminPage
         // Test Hud
         Rows.Add(new List<AdminElement>
         {
-             new AdminElement(AdminElementType.BUTTON, "Ad Test HUD: " + (AdTestMode ? "On" : "Off"), (AdminElement element) => {AdTestMode = !AdTestMode;})
+             new AdminElement(AdminElementType.BUTTON, "Ad Test HUD: " + (AdTestMode ? "On" : "Off"), (AdminElement element) => {AdTestMode = !AdTestMode; element.Text = "Ad Test HUD: " + (AdTestMode ? "On" : "Off");})
         });
 
         // AdMob
@@ -75,7 +75,7 @@ public class AdminAdsPage : AdminPage
 
         Rows.Add(new List<AdminElement>
         {
-            new AdminElement(AdminElementType.BUTTON, "Show Loaded Ad", (AdminElement element) => { Ad.Show(); })
+            new AdminElement(AdminElementType.BUTTON, "Show Loaded Ad", (AdminElement element) => { if (Ad != null) Ad.Show(); })
         });
 
         // Throttle Timers

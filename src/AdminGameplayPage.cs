@@ -123,7 +123,11 @@ public class AdminGameplayPage : AdminPage
                     "Overwrite Seed",
                     (AdminElement element) =>
                     {
-                        SlotLogic.OverwriteSeed(Convert.ToDouble(seed.Text));
+                        double seedValue;
+                        if (double.TryParse(seed.Text, out seedValue))
+                        {
+                            SlotLogic.OverwriteSeed(seedValue);
+                        }
                     }),
             new AdminElement(
                     AdminElementType.BUTTON,

@@ -162,9 +162,7 @@ public class ShowPaylinesOperation : MachineViewOperation
 					View.Paylines.HideAllLines();
 				}
 
-				// With a single win, the effects are not torn down between cycles, so that one win
-				// keeps animating.
-				if (winnings.Count > 1) ClearAnimatingLines();
+				ClearAnimatingLines();
 
 				if (Config == null)
 				{
@@ -250,7 +248,7 @@ public class ShowPaylinesOperation : MachineViewOperation
 							m_animatingLines.Add(animEffect);
 
 							// Update the text with the correct payline info
-							Resource winning = win.Payout.GetScaledPayout(user.BetAmount, user, win.Multiplier, View.LastSpinResult.Spin.SpinOptions);
+							Resource winning = win.Payout.GetScaledPayout(View.LastSpinResult.Spin.BetAmount, user, win.Multiplier, View.LastSpinResult.Spin.SpinOptions);
 							View.UpdatePaylineText(string.Format("Line {0} Pays {1} {2}", animEffect.LineIndex + 1,
 							                                     Util.CreditFormat(winning.Count, false, false, Util.DecimalFormat.NoDecimals), winning.Name));
 						}
@@ -819,7 +817,7 @@ public class ShowPaylinesOperation : MachineViewOperation
 			{
 				// make sure the static version of the tall animated symbol is off
 				var symbolAnimation = prefab.GetComponent<SymbolAnimation>();
-				if (symbolAnimation._staticGameObject != null)
+				if (symbolAnimation != null && symbolAnimation._staticGameObject != null)
 				{
 					symbolAnimation._staticGameObject.SetActive(false);
 				}

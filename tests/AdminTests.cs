@@ -90,6 +90,8 @@ public class AdminTests : SceneTest
 	public void TheAdsPageLoadsAndShowsAnAdAndFlipsAThrottle()
 	{
 		Open("Ads");
+		Click("Show Loaded Ad");
+		Assert.DoesNotContain(logs, log => log.Type == LogType.Exception);
 		Click("Load CB-AL-FB-AM");
 		Click("Show Loaded Ad");
 		Assert.Contains(("Interstitial shown: YOUR_ADMOB_INTERSTITIAL_ID_3", LogType.Log), logs);

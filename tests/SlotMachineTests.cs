@@ -158,4 +158,20 @@ public class SlotMachineTests
 		var effects = root.GetComponentsInChildren<GenericSymbolVFX>().Select(v => v.GetComponent<tk2dSprite>().spriteName);
 		Assert.Equal(3, effects.Count(e => e == "symbol_star"));
 	}
+
+	[Fact]
+	public void ASingleWinShowsOneSetOfEffectsHoweverLongItCycles()
+	{
+		var root = SlotScene.Start("Classic", go =>
+		{
+			var animation = new GameObject("SymbolWinAnimation");
+			animation.AddComponent<GenericSymbolVFX>();
+			animation.AddComponent<tk2dSprite>();
+			EngineHost.RegisterResource("SymbolWinAnimation", animation);
+		});
+		SlotLogic.OverwriteSeed(10); // Cherry x3 on payline 1, the only win
+		SlotScene.Tap("SpinButton");
+		EngineHost.Seconds(12);
+		Assert.Equal(3, root.GetComponentsInChildren<GenericSymbolVFX>().Length);
+	}
 }
