@@ -25,6 +25,18 @@ static class SlotScene
 		return go.GetComponent<GenericMachineRoot>();
 	}
 
+	// A machine whose symbols win with the GenericSymbolVFX animation the machine view loads.
+	public static GenericMachineRoot StartWithWinAnimation(string machine)
+	{
+		return Start(machine, go =>
+		{
+			var animation = new GameObject("SymbolWinAnimation");
+			animation.AddComponent<GenericSymbolVFX>();
+			animation.AddComponent<tk2dSprite>();
+			EngineHost.RegisterResource("SymbolWinAnimation", animation);
+		});
+	}
+
 	public static GenericMachine AddSecondary(GameObject root)
 	{
 		var view = GenericMachineRoot.AddChild(root, "Secondary").AddComponent<GenericMachine>();
@@ -140,13 +152,7 @@ public class SlotMachineTests
 	[Fact]
 	public void ScatterWinsKeepTheirEffectsWhileTheLinesCycle()
 	{
-		var root = SlotScene.Start("Classic", go =>
-		{
-			var animation = new GameObject("SymbolWinAnimation");
-			animation.AddComponent<GenericSymbolVFX>();
-			animation.AddComponent<tk2dSprite>();
-			EngineHost.RegisterResource("SymbolWinAnimation", animation);
-		});
+		var root = SlotScene.StartWithWinAnimation("Classic");
 		SlotLogic.OverwriteSeed(84); // Cherry x3 on payline 2 and 3 Star scatters
 		SlotScene.Tap("SpinButton");
 		while (root.MainMachineView.PaylineText.text != "Line 2 Pays 200 Credits" && Time.time < 20)
@@ -162,13 +168,7 @@ public class SlotMachineTests
 	[Fact]
 	public void ASingleWinShowsOneSetOfEffectsHoweverLongItCycles()
 	{
-		var root = SlotScene.Start("Classic", go =>
-		{
-			var animation = new GameObject("SymbolWinAnimation");
-			animation.AddComponent<GenericSymbolVFX>();
-			animation.AddComponent<tk2dSprite>();
-			EngineHost.RegisterResource("SymbolWinAnimation", animation);
-		});
+		var root = SlotScene.StartWithWinAnimation("Classic");
 		SlotLogic.OverwriteSeed(10); // Cherry x3 on payline 1, the only win
 		SlotScene.Tap("SpinButton");
 		EngineHost.Seconds(12);
