@@ -5,7 +5,7 @@ using System.Collections;
 /// Offer dialog that sells the next VIP tier. Init must run before it is shown, because the buy
 /// button passes the Offer that Init picks.
 /// </summary>
-public class  VIPBecomeMemberDialog : DialogView
+public class VIPBecomeMemberDialog : DialogView
 {
     // Buttons
     public tk2dUIItem BuyButton;
