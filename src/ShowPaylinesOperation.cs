@@ -238,8 +238,7 @@ public class ShowPaylinesOperation : MachineViewOperation
 						if (View.AutomaticPaylineGeneration)
 						{
 							ShowAutomatedWinLine(win, false);
-							AnimatedEffect animEffect = ShowWin(win, m_cycleIndex);
-							m_animatingLines.Add(animEffect);
+							m_animatingLines.Add(ShowWin(win, m_cycleIndex));
 						}
 						else
 						{
@@ -333,7 +332,7 @@ public class ShowPaylinesOperation : MachineViewOperation
 			{
 				Payline payline = winLine.Payline;
 				// ensure the lines are offset slightly so that they cross
-				float num = (!offsetLines) ? 0f : (float) payline.BucketIndex/(float) payline.MaxBucketIndex;
+				float lineOffset = (!offsetLines) ? 0f : (float) payline.BucketIndex/payline.MaxBucketIndex;
 
 				FastLineRenderer lineRenderer = View.PaylineRendererInstance;
 				// Colours are reused by payline index. Example: payline 7 with 5 colours uses
@@ -410,28 +409,28 @@ public class ShowPaylinesOperation : MachineViewOperation
 		bool includeWholeMask = winningSymbols.Count == line.Payline.Mask.Count;
 		for (int i = 1; i < line.Payline.Mask.Count; i++)
 		{
-			Vector3 position = GetSymbolView(i - 1, line).transform.position;
-			Vector3 position2 = GetSymbolView(i, line).transform.position;
-			float num = position2.y - position.y;
-			float num2 = position2.x - position.x;
+			Vector3 start = GetSymbolView(i - 1, line).transform.position;
+			Vector3 end = GetSymbolView(i, line).transform.position;
+			float rise = end.y - start.y;
+			float run = end.x - start.x;
 			// Reels stacked at the same x would divide by zero, so their slope is treated as flat.
-			float num3 = num2 == 0f ? 0f : num/num2;
+			float slope = run == 0f ? 0f : rise/run;
 			if (i <= winningSymbols.Count)
 			{
-				Vector3 item = new Vector3(position.x + symbolHalfWidth, position.y + num3*symbolHalfWidth);
-				Vector3 item2 = new Vector3(position2.x - symbolHalfWidth, position2.y - num3*symbolHalfWidth);
+				Vector3 segmentStart = new Vector3(start.x + symbolHalfWidth, start.y + slope*symbolHalfWidth);
+				Vector3 segmentEnd = new Vector3(end.x - symbolHalfWidth, end.y - slope*symbolHalfWidth);
 				if (i == winningSymbols.Count)
 				{
 					// The last winning segment ends at the symbol's centre, not at its box edge.
-					item2 = position2;
+					segmentEnd = end;
 				}
-				points.Add(item);
-				points.Add(item2);
+				points.Add(segmentStart);
+				points.Add(segmentEnd);
 			}
 			else
 			{
-				points.Add(position);
-				points.Add(position2);
+				points.Add(start);
+				points.Add(end);
 			}
 		}
 		// When the win stops short of the full payline, a stub of 0.75 half-widths is added to the
@@ -545,15 +544,15 @@ public class ShowPaylinesOperation : MachineViewOperation
 			if (symbolGameObject != null)
 			{
 				// set the stop symbol idle masks to the proper symbols being tinted by the mask that was previously set.
-				var di = symbolGameObject.GetComponent<SymbolAnimation>();
-				if (di != null)
+				var symbolAnimation = symbolGameObject.GetComponent<SymbolAnimation>();
+				if (symbolAnimation != null)
 				{
-					di.SetMaskIdToReel(s.ReelIndex);
+					symbolAnimation.SetMaskIdToReel(s.ReelIndex);
 				}
 
 				float offsetY = s.CalculateSymbolOffset(s.WeightedSymbol.TotalPieces, s.WeightedSymbol.SubPiecePosition);
-				Vector3 scale = s.transform.localPosition;
-				scale.y += offsetY;
+				Vector3 position = s.transform.localPosition;
+				position.y += offsetY;
 
 				// CurrentTallAnimatedSymbolVFX is set by CreateAnimatedSymbol just above and used
 				// once here. It must be cleared so that the next symbol does not pick up this tall
@@ -561,11 +560,11 @@ public class ShowPaylinesOperation : MachineViewOperation
 				// above.
 				if (CurrentTallAnimatedSymbolVFX != null)
 				{
-					scale.y = CurrentTallAnimatedSymbolVFX.YOffset;
+					position.y = CurrentTallAnimatedSymbolVFX.YOffset;
 					CurrentTallAnimatedSymbolVFX = null;
 				}
 
-				symbolGameObject.transform.localPosition = scale;
+				symbolGameObject.transform.localPosition = position;
 
 				animation.SpawnedObjects.Add(symbolGameObject);
 
@@ -615,10 +614,10 @@ public class ShowPaylinesOperation : MachineViewOperation
 								else
 								{
 									offsetY = s.CalculateSymbolOffset(s.WeightedSymbol.TotalPieces, s.WeightedSymbol.SubPiecePosition);
-									scale = s.transform.localPosition;
-									scale.y += offsetY;
+									position = s.transform.localPosition;
+									position.y += offsetY;
 
-									multiWinVFX.Effects[0].transform.localPosition = new Vector3(multiWinVFX.Effects[0].transform.localPosition.x, (yOffset + scale.y - offsetY),
+									multiWinVFX.Effects[0].transform.localPosition = new Vector3(multiWinVFX.Effects[0].transform.localPosition.x, (yOffset + position.y - offsetY),
 									                                                             multiWinVFX.Effects[0].transform.localPosition.z);
 								}
 							}
@@ -639,9 +638,9 @@ public class ShowPaylinesOperation : MachineViewOperation
 			}
 			else if (win is WinningLine)
 			{
-				MachineMask mask2 = CreateWinMaskAndFadeNonWinningSymbols(win);
+				MachineMask mask = CreateWinMaskAndFadeNonWinningSymbols(win);
 				var wildAnimation = new AnimatedEffect();
-				View.MaskSymbols(mask2, s =>
+				View.MaskSymbols(mask, s =>
 				{
 					if (!s.gameObject.activeSelf)
 					{
@@ -655,33 +654,33 @@ public class ShowPaylinesOperation : MachineViewOperation
 					}
 					wildAnimation.SymbolsModified.Add(s);
 					s.SetSymbolActive(false);
-					GameObject gameObject2 = CreateAnimatedSymbol(s, s.transform.parent);
-					if (gameObject2 != null)
+					GameObject symbolGameObject = CreateAnimatedSymbol(s, s.transform.parent);
+					if (symbolGameObject != null)
 					{
 						// set the stop symbol idle masks to the proper symbols being tinted by the mask that was previously set.
-						var animation2 = gameObject2.GetComponent<SymbolAnimation>();
-						if (animation2 != null)
+						var symbolAnimation = symbolGameObject.GetComponent<SymbolAnimation>();
+						if (symbolAnimation != null)
 						{
-							animation2.SetMaskIdToReel(s.ReelIndex);
+							symbolAnimation.SetMaskIdToReel(s.ReelIndex);
 						}
 						float offsetY = s.CalculateSymbolOffset(s.WeightedSymbol.TotalPieces, s.WeightedSymbol.SubPiecePosition);
-						var vector2 = s.transform.localPosition;
+						var position = s.transform.localPosition;
 
 						// Unlike ShowWin, the sub-piece offset is added on top of the tall YOffset
 						// here.
 						if (CurrentTallAnimatedSymbolVFX != null)
 						{
-							vector2.y = CurrentTallAnimatedSymbolVFX.YOffset;
+							position.y = CurrentTallAnimatedSymbolVFX.YOffset;
 							CurrentTallAnimatedSymbolVFX = null;
 						}
 
-						vector2.y += offsetY;
-						gameObject2.transform.localPosition = vector2;
-						wildAnimation.SpawnedObjects.Add(gameObject2);
+						position.y += offsetY;
+						symbolGameObject.transform.localPosition = position;
+						wildAnimation.SpawnedObjects.Add(symbolGameObject);
 						// wilds symbols involved in a win should have this on them
 						if (s.Symbol.IsWild() && View.WildSymbolOverlayPrefab != null)
 						{
-							GameObject wildEffect = Util.InstantiateOnParent(View.WildSymbolOverlayPrefab, gameObject2.transform.parent);
+							GameObject wildEffect = Util.InstantiateOnParent(View.WildSymbolOverlayPrefab, symbolGameObject.transform.parent);
 							wildEffect.transform.position = s.transform.position;
 							wildAnimation.SpawnedObjects.Add(wildEffect);
 						}
@@ -707,7 +706,7 @@ public class ShowPaylinesOperation : MachineViewOperation
 				reelMask.Add(false);
 			}
 		}
-		var symbolsWithPostion = new List<SimpleSymbol>();
+		var symbolsWithPosition = new List<SimpleSymbol>();
 
 		if (win is WinningLine)
 		{
@@ -730,13 +729,13 @@ public class ShowPaylinesOperation : MachineViewOperation
 							SimpleSymbol symbolView = View.Reels[reelIndex].GetSymbolAtIndex(symbolIndex);
 
 							// Check if this symbol (at this row) is at part of the win
-							foreach (SymbolWithPosition winingSym in winSymbols)
+							foreach (SymbolWithPosition winningSymbol in winSymbols)
 							{
 								// The symbol is winning
-								if (winingSym.Symbol.Name == symbolView.Symbol.Name && winingSym.x == reelIndex)
+								if (winningSymbol.Symbol.Name == symbolView.Symbol.Name && winningSymbol.x == reelIndex)
 								{
 									mask[reelIndex][symbolIndex] = true;
-									symbolsWithPostion.Add(symbolView);
+									symbolsWithPosition.Add(symbolView);
 									break; // break out of the symbol loop as soon as we find a match
 								}
 							}
@@ -756,7 +755,7 @@ public class ShowPaylinesOperation : MachineViewOperation
 						if (payline.Mask[reelIndex][symbolIndex])
 						{
 							SimpleSymbol symbolView = View.Reels[reelIndex].GetSymbolAtIndex(symbolIndex);
-							symbolsWithPostion.Add(symbolView);
+							symbolsWithPosition.Add(symbolView);
 						}
 						mask[reelIndex][symbolIndex] = payline.Mask[reelIndex][symbolIndex];
 					}
@@ -774,16 +773,16 @@ public class ShowPaylinesOperation : MachineViewOperation
 				// ReelCount and VisibleSymbolsPerReel.
 				mask[target.x][target.y] = true;
 				SimpleSymbol symbol = View.Reels[target.x].GetSymbolAtIndex(target.y);
-				symbolsWithPostion.Add(symbol);
+				symbolsWithPosition.Add(symbol);
 			}
 		}
 
 		if (fadeNonWinningSymbols)
 		{
 			// Fade out the rest of the symbols (ok to call multiple times on the same symbol - the tween will automatically be killed/reset)
-			foreach (SimpleSymbol symbol in symbolsWithPostion)
+			foreach (SimpleSymbol symbol in symbolsWithPosition)
 			{
-				View.TintOverTime(symbol, new Color(1, 1, 1), View.TintTweenTime);
+				View.TintOverTime(symbol, Color.white, View.TintTweenTime);
 			}
 		}
 		return mask;
@@ -984,9 +983,7 @@ public class ShowPaylinesOperation : MachineViewOperation
 			}
 
 			var startSymbol = View.Reels[simpleSymbol.ReelIndex].GetSymbolAtIndex(startIndex);
-			var transformme = startSymbol.gameObject.transform;
-			TallSymbolVFX tallSymbol = new TallSymbolVFX { StartIndex = startIndex, PiecesVisible = pieceCount, Prefab = prefab, YOffset = transformme.localPosition.y };
-			return tallSymbol;
+			return new TallSymbolVFX { StartIndex = startIndex, PiecesVisible = pieceCount, Prefab = prefab, YOffset = startSymbol.transform.localPosition.y };
 		}
 
 		return null;
@@ -996,7 +993,6 @@ public class ShowPaylinesOperation : MachineViewOperation
 	{
 		foreach (SimpleReelView reelView in View.Reels)
 		{
-			int index = View.Reels.IndexOf(reelView);
 			int pieceCount = 0;
 			int startIndex = -1;
 			List<int> usedIndexes = new List<int>();
