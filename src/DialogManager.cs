@@ -14,7 +14,7 @@ public class DialogManager
 	/// </summary>
 	public T CreateDialog<T>(string name, string path) where T : DialogView
 	{
-		var dialog = (GameObject)Object.Instantiate(Resources.Load<GameObject>(path + name));
+		var dialog = Object.Instantiate(Resources.Load<GameObject>(path + name));
 		dialog.SetActive(false);
 		return dialog.GetComponent<T>();
 	}

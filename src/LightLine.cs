@@ -39,12 +39,12 @@ public class LightLine : MonoBehaviour
 		// at a time.
 		foreach (Vector3 point in GetSpacedPoints())
 		{
-			GameObject active = (GameObject)Instantiate(ActivePrefab);
+			GameObject active = Instantiate(ActivePrefab);
 			active.transform.position = point;
 			active.transform.parent = pairs.transform;
 			active.SetActive(true);
 
-			GameObject inactive = (GameObject)Instantiate(InactivePrefab);
+			GameObject inactive = Instantiate(InactivePrefab);
 			inactive.transform.position = point;
 			inactive.transform.parent = pairs.transform;
 			inactive.SetActive(true);

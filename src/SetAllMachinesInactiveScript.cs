@@ -15,8 +15,7 @@ public class SetAllMachinesInactiveScript : MonoBehaviour {
 
 
 		foreach (SimpleMachineRoot.SecondaryMachine machine in Root.SecondaryMachines) {
-			SimpleMachineFeature machineView = machine.View;
-			machineView.gameObject.SetActive(false);
+			machine.View.gameObject.SetActive(false);
 		}
 	}
 }

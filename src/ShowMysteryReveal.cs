@@ -146,8 +146,7 @@ public class ShowMysteryReveal : MachineViewOperation
 					reel.SymbolHolder.gameObject.SetActive(true);
 					reel.SetSymbolAtIndex(middleIndex, actualResults[i]);
 
-					GameObject mysteryVFX = null;
-					mysteryVFX = this.View.LoadAsset<GameObject>(config.Name + "_VFX_Win");
+					GameObject mysteryVFX = this.View.LoadAsset<GameObject>(config.Name + "_VFX_Win");
 
 					if (mysteryVFX != null)
 					{

@@ -19,7 +19,7 @@ public static class Util
 	/// </summary>
 	public static GameObject InstantiateOnParent(GameObject prefab, Transform parent)
 	{
-		GameObject copy = (GameObject)UnityEngine.Object.Instantiate(prefab);
+		GameObject copy = UnityEngine.Object.Instantiate(prefab);
 		copy.transform.SetParent(parent, false);
 		return copy;
 	}
